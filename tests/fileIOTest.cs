@@ -21,6 +21,14 @@ public class fileIOTest
         return Application.persistentDataPath + "/" + file;
     }
 
+    // Saves through the message, then loads the scene again over the same folder.
+    private static userData saveAndLoad(string message)
+    {
+        Program.gameMgr.SendMessage(message);
+        Program.load();
+        return Program.gameMgr.ud;
+    }
+
     [Fact]
     public void playerFileRestoresProgressAndReadsAChangedValueAsMinusOne()
     {
@@ -28,9 +36,7 @@ public class fileIOTest
         ud.score = 1234;
         ud.coin = 5678;
         ud.selectCat = 3;
-        Program.gameMgr.SendMessage("writePlayerFile");
-        Program.load();
-        ud = Program.gameMgr.ud;
+        ud = saveAndLoad("writePlayerFile");
         Assert.Equal(new[] { 1234, 5678, 5678, 3 }, new[] { ud.score, ud.coin, ud.prevCoin, ud.selectCat });
         Assert.False(Program.gameMgr.firstPlay);
         string[] lines = File.ReadAllLines(saved("playerData.dat"));
@@ -46,9 +52,7 @@ public class fileIOTest
     {
         Program.gameMgr.ud.item[1] = true;
         Program.gameMgr.ud.item[19] = true;
-        Program.gameMgr.SendMessage("writeItemFile");
-        Program.load();
-        bool[] item = Program.gameMgr.ud.item;
+        bool[] item = saveAndLoad("writeItemFile").item;
         for (int index = 0; index < item.Length; index++)
             Assert.Equal(index == 1 || index == 19, item[index]);
         // Header and the first three items only.
@@ -68,9 +72,7 @@ public class fileIOTest
         ud.lang = 1;
         ud.sound = 0;
         ud.bgm = 0;
-        Program.gameMgr.SendMessage("writeSettingFile");
-        Program.load();
-        ud = Program.gameMgr.ud;
+        ud = saveAndLoad("writeSettingFile");
         Assert.Equal(new[] { 1, 0, 0 }, new[] { ud.lang, ud.sound, ud.bgm });
         settingManager settingMgr = Program.gameMgr.GetComponent<settingManager>();
         Assert.Equal(0f, settingMgr.soundSource.volume);
