@@ -23,67 +23,85 @@ public class fileIO : MonoBehaviour
 
     public void writePlayerFile()
     {
-        // Skips the save if one is already in progress; the flag is only cleared on success, so an
-        // exception here leaves later saves blocked.
+        // Skips the save if one is already in progress; the flag is cleared even when the save
+        // throws.
         if (writingPlayerFile) return;
         writingPlayerFile = true;
-        FileStream stream = new FileStream(pathPlayerData, FileMode.Create, FileAccess.Write);
-        StreamWriter writer = new StreamWriter(stream);
-        // Key falls in 1..51 after rounding, so it is never zero and outputStr never divides by
-        // zero.
-        int key = Mathf.RoundToInt(1 + UnityEngine.Random.value * 50);
-        // The first three lines are version, key and timestamp; readPlayerFile parses them in this
-        // exact order.
-        writer.WriteLine("1");
-        writer.WriteLine(key.ToString());
-        Debug.Log("(key:" + key.ToString() + ")");
-        writer.WriteLine(DateTime.Now.ToString("yyyyMMddHHmmss"));
-        writer.WriteLine(inputStr(ud.score, key));
-        writer.WriteLine(inputStr(ud.coin, key));
-        writer.WriteLine(inputStr(ud.selectCat, key));
-        writer.Close();
-        stream.Close();
-        gameMgr.debugTm.text = gameMgr.debugTm.text + "\n" + pathPlayerData + "\n경로에 저장 성공.(key:" + key.ToString() + ")";
-        writingPlayerFile = false;
+        try
+        {
+            using FileStream stream = new FileStream(pathPlayerData, FileMode.Create, FileAccess.Write);
+            using StreamWriter writer = new StreamWriter(stream);
+            // Key falls in 1..51 after rounding, so it is never zero and outputStr never divides by
+            // zero.
+            int key = Mathf.RoundToInt(1 + UnityEngine.Random.value * 50);
+            // The first three lines are version, key and timestamp; readPlayerFile parses them in this
+            // exact order.
+            writer.WriteLine("1");
+            writer.WriteLine(key.ToString());
+            Debug.Log("(key:" + key.ToString() + ")");
+            writer.WriteLine(DateTime.Now.ToString("yyyyMMddHHmmss"));
+            writer.WriteLine(inputStr(ud.score, key));
+            writer.WriteLine(inputStr(ud.coin, key));
+            writer.WriteLine(inputStr(ud.selectCat, key));
+            writer.Close();
+            stream.Close();
+            gameMgr.debugTm.text = gameMgr.debugTm.text + "\n" + pathPlayerData + "\n경로에 저장 성공.(key:" + key.ToString() + ")";
+        }
+        finally
+        {
+            writingPlayerFile = false;
+        }
     }
 
     public void writeItemFile()
     {
         if (writingItemFile) return;
         writingItemFile = true;
-        FileStream stream = new FileStream(pathItemData, FileMode.Create, FileAccess.Write);
-        StreamWriter writer = new StreamWriter(stream);
-        int key = Mathf.RoundToInt(1 + UnityEngine.Random.value * 50);
-        writer.WriteLine("1");
-        writer.WriteLine(key.ToString());
-        Debug.Log("(key:" + key.ToString() + ")");
-        writer.WriteLine(DateTime.Now.ToString("yyyyMMddHHmmss"));
-        for (int index = 0; index < ud.item.Length; index++)
+        try
         {
-            if (ud.item[index])
-                writer.WriteLine(inputStr((index + 1) * 8, key));
-            else
-                writer.WriteLine(inputStr(0, key));
+            using FileStream stream = new FileStream(pathItemData, FileMode.Create, FileAccess.Write);
+            using StreamWriter writer = new StreamWriter(stream);
+            int key = Mathf.RoundToInt(1 + UnityEngine.Random.value * 50);
+            writer.WriteLine("1");
+            writer.WriteLine(key.ToString());
+            Debug.Log("(key:" + key.ToString() + ")");
+            writer.WriteLine(DateTime.Now.ToString("yyyyMMddHHmmss"));
+            for (int index = 0; index < ud.item.Length; index++)
+            {
+                if (ud.item[index])
+                    writer.WriteLine(inputStr((index + 1) * 8, key));
+                else
+                    writer.WriteLine(inputStr(0, key));
+            }
+            writer.Close();
+            stream.Close();
+            gameMgr.debugTm.text = gameMgr.debugTm.text + "\n" + pathItemData + "\n경로에 저장 성공.";
         }
-        writer.Close();
-        stream.Close();
-        gameMgr.debugTm.text = gameMgr.debugTm.text + "\n" + pathItemData + "\n경로에 저장 성공.";
-        writingItemFile = false;
+        finally
+        {
+            writingItemFile = false;
+        }
     }
 
     public void writeSettingFile()
     {
         if (writingSettingFile) return;
         writingSettingFile = true;
-        FileStream stream = new FileStream(pathSettingData, FileMode.Create, FileAccess.Write);
-        StreamWriter writer = new StreamWriter(stream);
-        writer.WriteLine(ud.lang.ToString());
-        writer.WriteLine(ud.sound.ToString());
-        writer.WriteLine(ud.bgm.ToString());
-        writer.Close();
-        stream.Close();
-        gameMgr.debugTm.text = gameMgr.debugTm.text + "\n" + pathSettingData + "\n경로에 저장 성공.";
-        writingSettingFile = false;
+        try
+        {
+            using FileStream stream = new FileStream(pathSettingData, FileMode.Create, FileAccess.Write);
+            using StreamWriter writer = new StreamWriter(stream);
+            writer.WriteLine(ud.lang.ToString());
+            writer.WriteLine(ud.sound.ToString());
+            writer.WriteLine(ud.bgm.ToString());
+            writer.Close();
+            stream.Close();
+            gameMgr.debugTm.text = gameMgr.debugTm.text + "\n" + pathSettingData + "\n경로에 저장 성공.";
+        }
+        finally
+        {
+            writingSettingFile = false;
+        }
     }
 
     public void readPlayerFile()
@@ -92,11 +110,11 @@ public class fileIO : MonoBehaviour
         {
             gameMgr.debugTm.text = gameMgr.debugTm.text + "\n" + Application.systemLanguage.ToString();
             gameMgr.debugTm.text = gameMgr.debugTm.text + "\n" + pathPlayerData + "\n이 있음. 불러오기 성공.";
-            FileStream stream = new FileStream(pathPlayerData, FileMode.Open, FileAccess.Read);
-            StreamReader reader = new StreamReader(stream);
+            using FileStream stream = new FileStream(pathPlayerData, FileMode.Open, FileAccess.Read);
+            using StreamReader reader = new StreamReader(stream);
             fileFormatPlayer data = new fileFormatPlayer();
-            // Missing or non-numeric header lines make int.Parse throw and abort the load with the
-            // stream left open.
+            // Missing or non-numeric header lines make int.Parse throw and abort the load; the
+            // stream is still closed.
             data.ver = int.Parse(reader.ReadLine());
             data.key = int.Parse(reader.ReadLine());
             data.time = reader.ReadLine();
@@ -133,8 +151,8 @@ public class fileIO : MonoBehaviour
         if (File.Exists(pathItemData))
         {
             gameMgr.debugTm.text = gameMgr.debugTm.text + "\n" + pathItemData + "\n이 있음. 불러오기 성공.";
-            FileStream stream = new FileStream(pathItemData, FileMode.Open, FileAccess.Read);
-            StreamReader reader = new StreamReader(stream);
+            using FileStream stream = new FileStream(pathItemData, FileMode.Open, FileAccess.Read);
+            using StreamReader reader = new StreamReader(stream);
             fileFormatItem data = new fileFormatItem();
             data.ver = int.Parse(reader.ReadLine());
             data.key = int.Parse(reader.ReadLine());
@@ -169,8 +187,8 @@ public class fileIO : MonoBehaviour
         if (File.Exists(pathSettingData))
         {
             gameMgr.debugTm.text = gameMgr.debugTm.text + "\n" + pathSettingData + "\n이 있음. 불러오기 성공.";
-            FileStream stream = new FileStream(pathSettingData, FileMode.Open, FileAccess.Read);
-            StreamReader reader = new StreamReader(stream);
+            using FileStream stream = new FileStream(pathSettingData, FileMode.Open, FileAccess.Read);
+            using StreamReader reader = new StreamReader(stream);
             // Setting values are plain integers in lang, sound, bgm order, matching
             // writeSettingFile.
             ud.lang = int.Parse(reader.ReadLine());
